@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UiImage : MonoBehaviour
+{
+    public Transform gob3d;
+    public RectTransform imageRec;
+    public Vector3 offset;
+    public static float UpandDonw;
+    // Start is called before the first frame update
+    void Start()
+    {
+        gob3d.transform.Find("Player");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        follow();
+    }
+
+    void follow()
+    {
+        Vector3 point = Camera.main.WorldToScreenPoint(gob3d.position);
+
+        Vector3 cs = new Vector3(point.x, 0, 0);
+        
+        offset= new Vector3(0, Screen.height*UpandDonw, 0);
+        
+        imageRec.position = (cs + offset);
+    }
+}
