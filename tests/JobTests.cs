@@ -76,7 +76,7 @@ public class JobTests
         Assert.Contains("Player (1.00, 0.50)", Do("wait 1"));
         Assert.False(Get<Animator>("Player").GetBool("Fly"));
         Player.PowerTime = 0;
-        Assert.Contains("Player (1.00, 0.50)", Do("down UpArrow", "wait .5"));
+        Assert.Contains("Player (1.00, 0.50)", Do("down Space", "down UpArrow", "wait .5"));
     }
 
     [Fact]
@@ -92,7 +92,7 @@ public class JobTests
     {
         Load(1, "wait 1");
         Assert.False(Go("Echo(Clone)"));
-        Do("down Space", "wait .1");
+        Do("down Space", "wait .3");
         var echo = Go("Echo(Clone)");
         Assert.Equal(Go("echoPoint").transform.position.x, echo.transform.position.x);
         Do("wait .5");
@@ -198,7 +198,7 @@ public class JobTests
     public void Job17_FirePlatform()
     {
         Load(1);
-        foreach (var (wait, on) in new[] { (".5", false), ("1", true), ("2", false), ("3", true), ("2", false) })
+        foreach (var (wait, on) in new[] { (".5", false), ("1", true), ("4", false), ("1", true), ("2", false) })
         {
             Do("wait " + wait);
             Assert.Equal(on, Get<CircleCollider2D>("FirePlatform").enabled && Get<Animator>("FirePlatform").GetBool("isFire"));

@@ -185,7 +185,7 @@ public static class Engine
     internal static void Clear()
     {
         objects.ToList().ForEach(Kill);
-        (jobs, kills, Physics2D.contacts) = (new(), new(), new());
+        (jobs, kills, Physics2D.contacts, fixedTime) = (new(), new(), new(), 0);
     }
 }
 
