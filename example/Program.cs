@@ -24,7 +24,7 @@ public static class Host
     // one typed command; returns what is seen then
     public static string Command(string line)
     {
-        var (verb, name) = (line.Split(' ')[0], line.Split(' ', 2).ElementAtOrDefault(1));
+        var (verb, name) = line.Trim().Split(' ', 2) is [var v, var n] ? (v, n) : (line, null);
         var target = GameObject.Find(name);
         if (verb == "wait" && float.TryParse(name, CultureInfo.InvariantCulture, out var seconds)) Engine.Run(seconds);
         else if (verb != "click" && Enum.TryParse(name, out KeyCode key)) Input.SetKey(key, verb == "down");

@@ -35,7 +35,7 @@ public class JobTests
     {
         bool quit = false;
         Application.quitting += () => quit = true;
-        Load(0, "click Levels");
+        Load(0, " click Levels");
         Assert.True(Go("LevelPanel") && !Go("StartPanel"));
         Do("click Back", "click Quit");
         Assert.True(Go("StartPanel") && !Go("LevelPanel") && quit);
