@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
         }
 
         instance = this;
-        levelNumber.text=("Level:" + SceneManager.GetActiveScene().buildIndex.ToString());
+        levelNumber.text="Level:" + SceneManager.GetActiveScene().buildIndex.ToString();
         Time.timeScale = 1;
     }
     
@@ -24,10 +24,8 @@ public class GameManager : MonoBehaviour
     public void NextLevl()
     {
         
-        int temp = PlayerPrefs.GetInt("level",1);
-        
         Debug.Log("Maxlevel:"+PlayerPrefs.GetInt("level",1));
-        if (SceneManager.GetActiveScene().buildIndex+1>=temp)
+        if (SceneManager.GetActiveScene().buildIndex+1>=PlayerPrefs.GetInt("level",1))
         {
             PlayerPrefs.SetInt("level",SceneManager.GetActiveScene().buildIndex+1);
             

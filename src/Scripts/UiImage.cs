@@ -10,7 +10,7 @@ public class UiImage : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        gob3d.transform.Find("Player");
+        gob3d.Find("Player");
     }
 
     // Update is called once per frame
@@ -23,10 +23,8 @@ public class UiImage : MonoBehaviour
     {
         Vector3 point = Camera.main.WorldToScreenPoint(gob3d.position);
 
-        Vector3 cs = new Vector3(point.x, 0, 0);
-        
         offset= new Vector3(0, Screen.height*UpandDonw, 0);
         
-        imageRec.position = (cs + offset);
+        imageRec.position = new Vector3(point.x, 0, 0) + offset;
     }
 }

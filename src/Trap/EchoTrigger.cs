@@ -20,11 +20,11 @@ public class EchoTrigger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (!player.GetComponent<Player>().isGround)
+        if (!player.isGround)
         {
             if (timeSpawns <= 0)
             {
-                Destroy(Instantiate(echo, echoPoint.transform.position, Quaternion.identity), 0.5f);
+                Destroy(Instantiate(echo, echoPoint.position, Quaternion.identity), 0.5f);
                 timeSpawns = startTimeSpawns;
             }
             else
