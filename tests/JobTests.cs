@@ -118,7 +118,7 @@ public class JobTests
         Assert.True(PlayerPrefs.GetInt("level", 1) == 2 && Get<Image>("Black").color.a > .3f);
         Assert.Contains("Level2 |", Do("wait .7"));
         PlayerPrefs.SetInt("level", 5);
-        GameManager.instance.NextLevl();
+        GameManager.instance.NextLevel();
         Assert.Equal(5, PlayerPrefs.GetInt("level", 1));
     }
 

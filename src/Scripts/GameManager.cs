@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour
     }
     
 
-    public void NextLevl()
+    public void NextLevel()
     {
         
         Debug.Log("Maxlevel:"+PlayerPrefs.GetInt("level",1));

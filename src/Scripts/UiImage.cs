@@ -6,7 +6,7 @@ public class UiImage : MonoBehaviour
     public Transform gob3d;
     public RectTransform imageRec;
     public Vector3 offset;
-    public static float UpandDonw;
+    public static float UpAndDown;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,7 +23,7 @@ public class UiImage : MonoBehaviour
     {
         Vector3 point = Camera.main.WorldToScreenPoint(gob3d.position);
 
-        offset= new Vector3(0, Screen.height*UpandDonw, 0);
+        offset= new Vector3(0, Screen.height*UpAndDown, 0);
         
         imageRec.position = new Vector3(point.x, 0, 0) + offset;
     }

@@ -44,7 +44,7 @@ public class EchoTrigger : MonoBehaviour
         {
             gameObject.SetActive(false);
             
-            GameManager.instance.NextLevl();
+            GameManager.instance.NextLevel();
         }
 
         if (other.CompareTag("Collections"))

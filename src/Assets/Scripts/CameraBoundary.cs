@@ -16,12 +16,12 @@ public class CameraBoundary : MonoBehaviour
         if (rb.velocity.y>0)
         {
             image.sprite = sprites[0];
-            UiImage.UpandDonw = 1;
+            UiImage.UpAndDown = 1;
         }
         else if (rb.velocity.y<0)
         {
             image.sprite = sprites[1];
-            UiImage.UpandDonw = 0;
+            UiImage.UpAndDown = 0;
         }
     }
     
