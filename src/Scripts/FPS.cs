@@ -12,11 +12,11 @@ public class FPS : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        InvokeRepeating ("SetType", 0.1f, 0.1f);
+        InvokeRepeating ("SetText", 0.1f, 0.1f);
     }
 
 
-    void SetType()
+    void SetText()
     {
         if (textObj_fps != null) 
         {

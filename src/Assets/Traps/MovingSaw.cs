@@ -6,17 +6,17 @@ public class MovingSaw : MonoBehaviour
     public List<Transform> movePos=new List<Transform>();
     public float speed;
     public float waitTime;
-    private int i;
+    private int pointIndex;
     // Start is called before the first frame update
     void Start()
     {
-        i = 1;
+        pointIndex = 1;
     }
 
     private void FixedUpdate()
     {
-        transform.position = Vector2.MoveTowards(transform.position, movePos[i].position, speed * Time.deltaTime);
-        if (Vector2.Distance(transform.position, movePos[i].position) < .1f)
+        transform.position = Vector2.MoveTowards(transform.position, movePos[pointIndex].position, speed * Time.deltaTime);
+        if (Vector2.Distance(transform.position, movePos[pointIndex].position) < .1f)
         {
             if (waitTime < 0)
             {
@@ -37,13 +37,13 @@ public class MovingSaw : MonoBehaviour
 
     private void ChangePoint()
     {
-        if (i < movePos.Count - 1)
+        if (pointIndex < movePos.Count - 1)
         {
-            i++;
+            pointIndex++;
         }
         else
         {
-            i = 0;
+            pointIndex = 0;
         }
     }
 }
